@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class MWPlay : MonoBehaviour {
+	public AudioSource music;
+
+	public void MWPlayState() {
+		music.Play();
+	}
+}

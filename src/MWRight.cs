@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class MWRight : MWLeft {
+	public void MWRightState() {
+		PlayTrack(1);
+	}
+}
