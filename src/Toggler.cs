@@ -27,8 +27,8 @@ public class Toggler : MonoBehaviour {
 		// The 2 unit reach must match the one used on key press, or the crosshair could appear
 		// over objects that E cannot use.
 		if (Physics.Raycast (camRay, out hit, 2f)) {
-			// This list must stay in step with the handlers below: "ForTruck" and "Friend" light
-			// the crosshair here but have no handler on E.
+			// This list must stay in step with the handlers below: "ForTruck" lights the crosshair
+			// here but has no handler on E.
 			if (hit.collider.tag == "Door" || hit.collider.tag == "ForTruck" || hit.collider.tag == "DoorTrigger" || hit.collider.tag == "Money" || hit.collider.gameObject.GetComponent<TVSet>() || hit.collider.gameObject.GetComponent<GunForSell>() || hit.collider.tag == "Terminal" || hit.collider.tag == "People" || hit.collider.tag == "WaterTap" || hit.collider.tag == "FloppyDisk" || hit.collider.gameObject.GetComponent<Chicken>() || hit.collider.tag == "MWLeft" || hit.collider.tag == "MWRight" || hit.collider.tag == "MWPlay" || hit.collider.tag == "MWStop" || hit.collider.tag == "Drawer" || hit.collider.gameObject.GetComponent<Screw>() || hit.collider.tag == "MotelBed" || hit.collider.tag == "MotelDoor" || hit.collider.tag == "Taxi" || hit.collider.tag == "PissingMan" || hit.collider.gameObject.GetComponent<PissingManCar>() || hit.collider.gameObject.GetComponent<Food>() || hit.collider.tag == "Friend") {
 				isToggler = true;
 			} else {
@@ -113,6 +113,9 @@ public class Toggler : MonoBehaviour {
 				}
 				if(hit.collider.gameObject.GetComponent<Food>()) {
 					hit.collider.gameObject.GetComponent<Food>().Eat();
+				}
+				if(hit.collider.tag == "Friend") {
+					gameScripts.GetComponent<Tasks>().PresentToFriend();
 				}
 			}
 		}

@@ -28,4 +28,12 @@ public class GameTests {
 		Assert.Equal(weapon, Hands.CurrWeaponNum());
 		Assert.False(tasks.task1line.active || tasks.task2line.active || tasks.task3line.active || tasks.task4line.active);
 	}
+
+	[Fact]
+	public void FriendIsPresented() {
+		var tasks = Scene("SmallTown");
+		Hands.AddWeapon(2);
+		Use(tasks.friend);
+		Assert.True(tasks.task1text.text == "Game Completed" && tasks.friend.tag == "Untagged" && tasks.bombTrigger.active && Hands.CurrWeaponNum() == 0);
+	}
 }
