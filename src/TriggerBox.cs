@@ -27,7 +27,7 @@ public class TriggerBox : MonoBehaviour {
 		RaycastHit[] hits;
 
 		// A 0.1 cast distance makes this close to an overlap test of radius 1 around the zone.
-		hits = Physics.SphereCastAll(transform.position, 1, transform.position, 0.1f, layer);
+		hits = Physics.SphereCastAll(transform.position, 1, transform.forward, 0.1f, layer);
 		for(int i = 0; i < hits.Length; i++) {
 			if(hits[i].collider.GetComponent<Rigidbody>() && hits[i].collider.transform.root != gameObject.transform.root) {
 				if(hits[i].collider.tag == "HitBox" && hits[i].collider.transform.root.GetComponent<People>()) {

@@ -112,12 +112,12 @@ public class GameTests {
 	[Fact]
 	public void MeleeZonePushesAndHurts() {
 		Scene("Town 7");
-		var zone = Make("Fist", Vector3.forward).AddComponent<TriggerBox>();
+		var zone = Make("Fist", Vector3.zero).AddComponent<TriggerBox>();
 		zone.gameObject.AddComponent<AudioSource>();
 		zone.punches = new[] { new AudioClip() };
 		var own = Make("Arm", Vector3.forward, radius: 1, parent: zone.transform).AddComponent<Rigidbody>();
 		var man = Make("Man", new Vector3(0, 0, 3), "People").AddComponent<People>();
-		var box = Make("HitBox", new Vector3(0, 0, 2), "HitBox", 0.1f, man.transform).AddComponent<Rigidbody>();
+		var box = Make("HitBox", new Vector3(0, 0, 1.15f), "HitBox", 0.1f, man.transform).AddComponent<Rigidbody>();
 		Player.AddComponent<Rigidbody>();
 		Wait();
 		zone.EnemyDamage(Vector3.forward);
