@@ -32,7 +32,6 @@ public class Screw : MonoBehaviour {
 		{
 			isScrewed = false;
 			GetComponent<AudioSource>().PlayOneShot(screwSnd, 1);
-			isScrewed = false;
 			washbasin.GetComponent<MetalWashbasin>().RemoveScrew();
 		}
 	}
