@@ -19,8 +19,8 @@ public class Toggler : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Ray from this transform straight ahead; the "* 1" leaves the direction unchanged.
-		camRay = new Ray (transform.position, transform.TransformDirection (Vector3.forward) * 1);
+		// Ray from this transform straight ahead.
+		camRay = new Ray (transform.position, transform.TransformDirection (Vector3.forward));
 
 		RaycastHit hit;
 
