@@ -20,14 +20,9 @@ public class TriggerBox : MonoBehaviour {
 	/// own hierarchy.
 	/// </summary>
 	public void EnemyDamage(Vector3 direction) {
-		int layer = 0;
-		// ~0 sets every bit, so the sphere cast tests all layers.
-		layer = ~layer;
-		
-		RaycastHit[] hits;
-
 		// A 0.1 cast distance makes this close to an overlap test of radius 1 around the zone.
-		hits = Physics.SphereCastAll(transform.position, 1, transform.forward, 0.1f, layer);
+		// The mask ~0 sets every bit, so the sphere cast tests all layers.
+		RaycastHit[] hits = Physics.SphereCastAll(transform.position, 1, transform.forward, 0.1f, ~0);
 		for(int i = 0; i < hits.Length; i++) {
 			if(hits[i].collider.GetComponent<Rigidbody>() && hits[i].collider.transform.root != gameObject.transform.root) {
 				if(hits[i].collider.tag == "HitBox" && hits[i].collider.transform.root.GetComponent<People>()) {
