@@ -181,7 +181,7 @@ public class Tasks : MonoBehaviour
 	public void Sleep()
 	{
 		// While asleep the bed stays untagged. Knocked (rounds 1-2) or ManKilled restores the tag.
-		motelBed.gameObject.tag = "Untagged";
+		motelBed.tag = "Untagged";
 		StartCoroutine(Sleeping());
 	}
 	
@@ -201,7 +201,7 @@ public class Tasks : MonoBehaviour
 		
 		GetComponent<Weapons>().AddWeapon(2);
 		
-		motelDoor.gameObject.tag = "MotelDoor";
+		motelDoor.tag = "MotelDoor";
 		motelDoor.GetComponent<MotelDoor>().isKnocked = false;
 		
 		// Far music plays for rounds 0-2. Round 3 brings the police and the completion trigger
@@ -264,7 +264,7 @@ public class Tasks : MonoBehaviour
 		
 		if(knockRounds < 3)
 		{
-			motelBed.gameObject.tag = "MotelBed";
+			motelBed.tag = "MotelBed";
 		}
 		
 		if(knockRounds == 3)
@@ -277,7 +277,7 @@ public class Tasks : MonoBehaviour
 	
 	public void ManKilled()
 	{
-		motelBed.gameObject.tag = "MotelBed";
+		motelBed.tag = "MotelBed";
 	}
 	
 	public void ToNight()
@@ -314,7 +314,7 @@ public class Tasks : MonoBehaviour
 	public void PresentToFriend()
 	{
 		task1text.text = "Game Completed";
-		friend.gameObject.tag = "Untagged";
+		friend.tag = "Untagged";
 		bombTrigger.active = true;
 		
 		// Removes whatever weapon is currently held.
