@@ -36,7 +36,6 @@ public class GameObject : Object {
 		scene.Add(this);
 	}
 
-
 	public bool active {
 		get => isActive;
 		set {
